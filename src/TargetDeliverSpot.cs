@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Delivery spot tied to a TargetPickupSpot. It stays hidden until the pickup parks and can only
+/// park after it.
+/// </summary>
+public class TargetDeliverSpot : ParkingSpot {
+	[Header("TargetDeliverSpot")]
+	public bool ShowOnPickup = true;
+	public TargetPickupSpot Source;
+	private TargetPickupSpot Source1;
+
+	[Header("DeliverItem")]
+	public GameObject DeliverItem;
+	private GameObject DeliverItem1;
+
+	public override void Reset()
+	{
+		base.Reset ();
+		
+		if (Source == null) {
+			Debug.LogError("TargetDeliverSpot " + name + " is missing the Source PickupSpot reference!");
+		}
+		if (Source1 == null) {
+			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name).GetComponent<TargetPickupSpot>();
+			if (Source1 == null) {
+				Debug.LogError("LevelData has no active TargetPickupSpot with name "+Source.name+"!");
+				return;
+			} else Debug.Log("found instance: " + Source1.ToString());
+		}
+
+		if (DeliverItem1 == null && DeliverItem != null) {
+			// Optional: resolved by name under LevelData like Source, and skipped when DeliverItem
+			// is unset.
+			DeliverItem1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(DeliverItem.name).gameObject;
+			if (DeliverItem1 == null) {
+				Debug.LogError("LevelData has no active DeliverItem with name "+DeliverItem.name+"!");
+				return;
+			} else Debug.Log("found instance: " + DeliverItem1.ToString());
+		}
+
+		if (ShowOnPickup) {
+			ParkingChecker.FadeItem(gameObject, true, true, FadeOutOnPark);
+		}
+		if (DeliverItem1 != null) {
+			// The delivered item starts hidden and appears when this spot parks.
+			ParkingChecker.FadeItem(DeliverItem1, true, true, FadeOutOnPark);
+		}
+	}
+	
+	public override bool CheckSpot() {
+		return Source1.Parked && base.CheckSpot ();
+	}
+	
+	public override void FadeOutParkingSpot() 
+	{
+		base.FadeOutParkingSpot();
+
+		if (DeliverItem1 != null) {
+			ParkingChecker.FadeItem(DeliverItem1, false, false, FadeOutOnPark);
+
+			// On delivery, the carried item named after the pickup's PickupItem fades out.
+			PlayerPickedUpItem[] pp = ALRORIOSingleton<ReferenceManager>.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
+			foreach (PlayerPickedUpItem ppui in pp) {
+				if (ppui.PickupName.Equals(Source1.PickupItem.name)) {
+					ParkingChecker.FadeItem(ppui.gameObject, true, false, FadeOutOnPark);
+				}
+			}
+		}
+	}
+
+	public void ShowSpot() {
+		if (ShowOnPickup) {
+			ParkingChecker.FadeItem(gameObject, false, false, FadeOutOnPark);
+		}
+	}
+
+    public override string getText()
+    {
+        // Uses the level's deliver text instead of the pickup text.
+        return ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData().deliver;
+    }
+}

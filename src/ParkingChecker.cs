@@ -77,9 +77,9 @@ public class ParkingChecker : IGameListener {
 
 	public GameObject getCurrentSpot() {
 		// Pickup, trailer and takeover levels point at the pickup spot until it is parked, then at
-		// the target.
+		// the target. A takeover pickup is a TargetSpot, so it is the target itself.
 		if (CurrentParkingRequired == LevelData.LevelType.Pickup || CurrentParkingRequired == LevelData.LevelType.Trailer || CurrentParkingRequired == LevelData.LevelType.Takeover) {
-			if (!IsPickedUp ()) {
+			if (targetPickupSpot != null && !IsPickedUp ()) {
 				return targetPickupSpot.gameObject;
 			}
 		}

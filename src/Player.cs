@@ -111,6 +111,14 @@ public class Player : MonoBehaviour
 		}
 	}
 	
+	public void OnTriggerEnter(Collider other)
+	{
+		if(ReferenceManager.I.player == this)
+		{
+			RacingManager.Instance.PlayerLap(other);
+		}
+	}
+	
 	public IEnumerator ResetCanBeHit()
 	{
 		yield return new WaitForSeconds(GameManager.I.TimeBetweenDamage);

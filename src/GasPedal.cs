@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GasPedal : Pedala {
+	void LateUpdate()
+	{
+		if (GameManager.I.inGame) {
+			ReferenceManager.I.carControl.motorInput = IsPressed() ? 1 : 0;
+		}
+	}
+}

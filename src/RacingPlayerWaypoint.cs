@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class RacingPlayerWaypoint : MonoBehaviour {
+	public int Index;
+}

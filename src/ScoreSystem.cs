@@ -1,0 +1,4 @@
+[System.Serializable]
+public class ScoreSystem {
+	public float roundScore;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class VehicleSelection : ALRORIOSingleton<VehicleSelection> {
+	public Player[] Vehicles;
+	public int Selected;
+
+	public void SelectVehicle()
+	{
+		ReferenceManager.I.SetActiveCar(Vehicles[Selected]);
+	}
+}

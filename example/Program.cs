@@ -13,7 +13,13 @@ public static class Program
 	public static void Main()
 	{
 		string line;
-		while ((line = Console.ReadLine()) != null) Run(line);
+		while ((line = Console.ReadLine()) != null) {
+			try {
+				Run(line);
+			} catch (Exception e) {
+				Console.WriteLine("Error: " + line + ": " + e.Message);
+			}
+		}
 	}
 
 	public static void Run(string line)

@@ -94,7 +94,7 @@ public class GameManager : ALRORIOSingleton<GameManager> {
 	{
 		StopGame();
 		Debug.Log("Level failed: " + (GameFailStatus)status);
-		if (status == (int)GameFailStatus.Health) {
+		if (status == (int)GameFailStatus.Health && ReferenceManager.I.player.fire != null) {
 			ReferenceManager.I.player.fire.SetActive(true);
 		}
 	}

@@ -142,6 +142,8 @@ public class GameTests
 		Assert.Equal(1f, own.GetComponent<CarControl>().handbrakeInput);
 		Assert.Equal(new[] { 0f, 1f, 1f }, new[] { Alpha("Cargo"), Alpha("TakeoverCar"), Alpha("TakeoverDelivery") });
 		Assert.True(other.GetComponent<CarControl>().enabled);
+		Play("hit Wall 10");
+		Assert.Equal(new[] { 300, 250 }, new[] { own.CurrentHealth(), other.CurrentHealth() });
 
 		string log = Play("drive 20 40 0", "wait 2");
 		Assert.Contains("Level won", log);

@@ -106,9 +106,10 @@ public static class Scenes
 			Make("LapB", level, 0, -50).AddComponent<BoxCollider>();
 			Make("Checkpoint", level, 50, 0).AddComponent<BoxCollider>().gameObject.AddComponent<RacingPlayerWaypoint>().Index = 1;
 			Make("Wrong", level, -50, 0).AddComponent<BoxCollider>().gameObject.AddComponent<WrongTrigger>();
-			GameObject route = Make("AIWaypoints", Make("RacingWaypoints", level));
+			GameObject waypoints = Make("RacingWaypoints", level);
+			waypoints.AddComponent<RacingWaypoints>();
+			GameObject route = Make("AIWaypoints", waypoints);
 			route.AddComponent<AIWaypoints>();
-			route.transform.parent.gameObject.AddComponent<RacingWaypoints>();
 			Make("Waypoint1", route, 3, 100);
 			Make("Waypoint2", route, 3, 0);
 			GameObject opponent = Rendered("Opponent", level, 3, 0);

@@ -132,6 +132,7 @@ public class GameTests
 		Assert.Equal(1f, other.GetComponent<CarControl>().handbrakeInput);
 		Assert.True(own.GetComponent<CarControl>().enabled);
 		Assert.False(Get<MenuText>("Hint").enabled);
+		Assert.Equal(GameObject.Find("TakeoverPickup"), ParkingChecker.I.getCurrentSpot());
 
 		Play("drive 0 20 0", "wait 2");
 		Assert.Equal(other, Car);

@@ -48,7 +48,10 @@ public static class Program
 				Input.touches = a.Length < 3 ? new Touch[0] : new[] { new Touch { position = new Vector2(float.Parse(a[1]), float.Parse(a[2])), phase = TouchPhase.Stationary } };
 				break;
 			case "restart": GameManager.I.RestartGame(); break;
-			case "show": Show(Find(a[1])); break;
+			case "show":
+				if (Find(a[1]) == null) Console.WriteLine("No object named " + a[1] + ".");
+				else Show(Find(a[1]));
+				break;
 			default: Console.WriteLine("unknown command: " + line); break;
 		}
 	}

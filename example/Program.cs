@@ -34,8 +34,9 @@ public static class Program
 			case "wait": Wait(float.Parse(a[1])); break;
 			case "hit":
 				Vector3 speed = car.transform.forward * float.Parse(a[2]);
-				car.gameObject.SendMessage("OnCollisionEnter", new Collision(Find(a[1]), speed));
-				Find(a[1]).SendMessage("OnCollisionEnter", new Collision(car.gameObject, speed));
+				GameObject other = Find(a[1]);
+				car.gameObject.SendMessage("OnCollisionEnter", new Collision(other, speed));
+				other.SendMessage("OnCollisionEnter", new Collision(car.gameObject, speed));
 				break;
 			case "trigger": car.gameObject.SendMessage("OnTriggerEnter", Find(a[1]).GetComponent<Collider>()); break;
 			case "offroad":
@@ -49,8 +50,9 @@ public static class Program
 				break;
 			case "restart": GameManager.I.RestartGame(); break;
 			case "show":
-				if (Find(a[1]) == null) Console.WriteLine("No object named " + a[1] + ".");
-				else Show(Find(a[1]));
+				GameObject shown = Find(a[1]);
+				if (shown == null) Console.WriteLine("No object named " + a[1] + ".");
+				else Show(shown);
 				break;
 			default: Console.WriteLine("unknown command: " + line); break;
 		}

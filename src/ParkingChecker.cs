@@ -83,7 +83,7 @@ public class ParkingChecker : IGameListener {
 				return targetPickupSpot.gameObject;
 			}
 		}
-		return targetSpot.gameObject;
+		return targetSpot != null ? targetSpot.gameObject : null;
 	}
 
 	public TargetPickupSpot getCurrentTargetPickupSpot() {

@@ -191,9 +191,9 @@ public class RacingManager : IGameListener
 			return;
 		}
 
-		// The win check comes before the validity check, so the crossing that reaches
-		// RacingLapCount wins. The first crossing and repeats of the last trigger are undone.
-		if(++lap >= currentLevel.RacingLapCount)
+		// Only a valid crossing, through another trigger than the last, can reach RacingLapCount
+		// and win. The first crossing and repeats of the last trigger are undone.
+		if(++lap >= currentLevel.RacingLapCount && lastLap != null && lastLap != other)
 		{
 			// win
 

@@ -168,6 +168,7 @@ public class GameTests
 		Assert.Equal(0, semaphore.Index);
 		Assert.True(Get<AudioSource>("StartSound").isPlaying);
 		Assert.False(ParkingChecker.I.enabled);
+		Assert.Null(ParkingChecker.I.getCurrentSpot());
 		Play("wait 1");
 		Assert.Equal(1, semaphore.Index);
 		Assert.True(Get<AudioSource>("LightSound").isPlaying);
@@ -183,6 +184,7 @@ public class GameTests
 		log = Play("trigger LapA", "trigger LapA", "wait 2", "trigger LapB");
 		Assert.Contains("Analytics: lap 1", log);
 		Assert.Matches(@"^Lap Time 00:0\d $", Get<MenuText>("Pickup").Text);
+		Assert.DoesNotContain("Level won", Play("trigger LapB"));
 		Assert.Contains("Level won", Play("trigger LapA"));
 
 		Play("restart", "wait 0.1");

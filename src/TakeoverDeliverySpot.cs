@@ -12,11 +12,12 @@ public class TakeoverDeliverySpot : ParkingSpot {
 		
 		if (Source == null) {
 			Debug.LogError("TakeoverDeliverySpot " + name + " is missing the Source rDeliverySpot reference!");
+			return;
 		}
 		if (Source1 == null) {
 			// The inspector reference is resolved by name to the instance under the current
 			// LevelData and cached after the first success.
-			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name).GetComponent<TakeoverPickupSpot>();
+			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TakeoverPickupSpot>();
 			if (Source1 == null) {
 				Debug.LogError("LevelData has no active TakeoverPickupSpot with name "+Source.name+"!");
 				return;
@@ -32,7 +33,7 @@ public class TakeoverDeliverySpot : ParkingSpot {
 	public override bool CheckSpot()
 	{
 		// Can only park after the matching pickup spot has.
-		return Source1.Parked && base.CheckSpot ();
+		return Source1 != null && Source1.Parked && base.CheckSpot ();
 	}
 
 	public void ShowSpot() {

@@ -19,21 +19,23 @@ public class TakeoverPickupSpot : TargetSpot {
 		
 		if (Target == null) {
 			Debug.LogError("TakeoverPickupSpot " + name + " is missing the Takeover DeliverySpot reference!");
+			return;
 		} else if (Takeover == null) {
 			Debug.LogError("Takeover Car must be set!");
+			return;
 		}
 
 		if (Target1 == null) {
 			// References are resolved by name under the current LevelData and cached, so later
 			// resets skip the lookup.
-			Target1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Target.name).GetComponent<TakeoverDeliverySpot>();
+			Target1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TakeoverDeliverySpot>();
 			if (Target1 == null) {
 				Debug.LogError("LevelData has no active TakeoverDeliverySpot with name "+Target.name+"!");
 				return;
 			} else Debug.Log("found instance: " + Target1.ToString());
 		}
 		if (Car == null) {
-			Car = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Takeover.name).GetComponent<TakeoverCar>();
+			Car = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Takeover.name)?.GetComponent<TakeoverCar>();
 			if (Car == null) {
 				Debug.LogError("LevelData has no active Car with name "+Takeover.name+", no car found in level for TakeoverDeliverySpot!");
 				return;

@@ -20,9 +20,10 @@ public class TargetDeliverSpot : ParkingSpot {
 		
 		if (Source == null) {
 			Debug.LogError("TargetDeliverSpot " + name + " is missing the Source PickupSpot reference!");
+			return;
 		}
 		if (Source1 == null) {
-			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name).GetComponent<TargetPickupSpot>();
+			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TargetPickupSpot>();
 			if (Source1 == null) {
 				Debug.LogError("LevelData has no active TargetPickupSpot with name "+Source.name+"!");
 				return;
@@ -32,7 +33,7 @@ public class TargetDeliverSpot : ParkingSpot {
 		if (DeliverItem1 == null && DeliverItem != null) {
 			// Optional: resolved by name under LevelData like Source, and skipped when DeliverItem
 			// is unset.
-			DeliverItem1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(DeliverItem.name).gameObject;
+			DeliverItem1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(DeliverItem.name)?.gameObject;
 			if (DeliverItem1 == null) {
 				Debug.LogError("LevelData has no active DeliverItem with name "+DeliverItem.name+"!");
 				return;
@@ -49,7 +50,7 @@ public class TargetDeliverSpot : ParkingSpot {
 	}
 	
 	public override bool CheckSpot() {
-		return Source1.Parked && base.CheckSpot ();
+		return Source1 != null && Source1.Parked && base.CheckSpot ();
 	}
 	
 	public override void FadeOutParkingSpot() 

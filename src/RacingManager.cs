@@ -193,7 +193,8 @@ public class RacingManager : IGameListener
 
 		// Only a valid crossing, through another trigger than the last, can reach RacingLapCount
 		// and win. The first crossing and repeats of the last trigger are undone.
-		if(++lap >= currentLevel.RacingLapCount && lastLap != null && lastLap != other)
+		bool valid = lastLap != null && lastLap != other;
+		if(++lap >= currentLevel.RacingLapCount && valid)
 		{
 			// win
 
@@ -207,7 +208,7 @@ public class RacingManager : IGameListener
 			// prevent player going back before beeing destroyed
 			ReferenceManager.I.carControl.gearInput = 0;
 		}
-		else if(lastLap != null && lastLap != other)
+		else if(valid)
 		{
 			// valid lap
 			AnalyticsManager.I.OnLap(lap);

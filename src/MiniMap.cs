@@ -51,7 +51,7 @@ public class MiniMap : IGameListener
 			// The template marker stays hidden; only its clones are shown.
 			wpm.renderer.enabled = false;
 
-			SpotMarker[] sm = ALRORIOSingleton<GameManager>.I.LevelData.GetComponentsInChildren<SpotMarker>();
+			SpotMarker[] sm = GameManager.I.LevelData.GetComponentsInChildren<SpotMarker>();
 			if (sm != null || sm.Length > 0) {
 				foreach (SpotMarker m in sm) {
 					// Spots that already carry a marker are skipped, so a restart adds no
@@ -76,7 +76,7 @@ public class MiniMap : IGameListener
 		cam.enabled = FollowPlayer;
 		if (FollowPlayer)
 		{
-			cam.target = ALRORIOSingleton<CameraManager>.I.GetComponent<CamSmoothFollow>().target;
+			cam.target = CameraManager.I.GetComponent<CamSmoothFollow>().target;
 			cam.reset = true;
 		}
 	}

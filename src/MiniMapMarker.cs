@@ -10,7 +10,7 @@ public class MiniMapMarker : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 		// Make sure marker always faces up, not rotating with parent
-		if (ALRORIOSingleton<GameManager>.I != null && ALRORIOSingleton<GameManager>.I.inGame)
+		if (GameManager.I != null && GameManager.I.inGame)
 		{
 			// Keeps only yaw, dropping pitch and roll inherited from the parent.
 			transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0);

@@ -20,7 +20,7 @@ public class Obstacle : MonoBehaviour {
 	public void OnCollisionEnter(Collision hit)
 	{
 		// early out
-		if (ALRORIOSingleton<ReferenceManager>.I.player.gameObject != hit.gameObject) {
+		if (ReferenceManager.I.player.gameObject != hit.gameObject) {
 			return;
 		}
 
@@ -28,7 +28,7 @@ public class Obstacle : MonoBehaviour {
 		AnimationStartForward();
 
 		// we hit the player
-		ALRORIOSingleton<ReferenceManager>.I.player.HitPlayer(Damage);
+		ReferenceManager.I.player.HitPlayer(Damage);
 
 		if (DisableColliderOnHit) {
 			// Optional, so further contacts during DestroyDelay cannot hit the player again.

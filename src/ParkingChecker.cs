@@ -18,7 +18,7 @@ public class ParkingChecker : IGameListener {
     /// </summary>
     public ParkingSpot lastSpot { get; private set; }
 
-    public LevelData.LevelType CurrentParkingRequired { get { return ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData().levelType; } }
+    public LevelData.LevelType CurrentParkingRequired { get { return P_Levels.I.GetCurrentLevelData().levelType; } }
 
     ParkingSpot[] parkingSpots;
 
@@ -29,7 +29,7 @@ public class ParkingChecker : IGameListener {
     
     public override void GameStart()
     {
-		ParkingSpot[] currentSpots = ALRORIOSingleton<GameManager>.I.LevelData.GetComponentsInChildren<ParkingSpot>();
+		ParkingSpot[] currentSpots = GameManager.I.LevelData.GetComponentsInChildren<ParkingSpot>();
         
         if (currentSpots == null || currentSpots.Length == 0)
         {
@@ -117,7 +117,7 @@ public class ParkingChecker : IGameListener {
 			enabled = false;
 		}
 
-		if (targetSpot != null && ALRORIOSingleton<GameManager>.I.PlayerEnabled)
+		if (targetSpot != null && GameManager.I.PlayerEnabled)
 		{
 			// Check if player is parked
 			CheckParking();
@@ -127,7 +127,7 @@ public class ParkingChecker : IGameListener {
     void CheckParking()
     {
         // Nothing can park while the player's fire object is active.
-        if (ALRORIOSingleton<ReferenceManager>.I.player.fire != null && ALRORIOSingleton<ReferenceManager>.I.player.fire.activeSelf)
+        if (ReferenceManager.I.player.fire != null && ReferenceManager.I.player.fire.activeSelf)
             return;
 
 		foreach (ParkingSpot spot in parkingSpots)
@@ -137,7 +137,7 @@ public class ParkingChecker : IGameListener {
                 {
 					spot.Parked = true;
                     lastSpot = spot;
-                    StartCoroutine(ALRORIOSingleton<GameManager>.I.OnPark(spot));
+                    StartCoroutine(GameManager.I.OnPark(spot));
                     // At most one spot parks per frame; the others wait for the next Update.
                     break;
 				}

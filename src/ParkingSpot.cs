@@ -118,7 +118,7 @@ public abstract class ParkingSpot : MonoBehaviour {
     public virtual bool CheckSpot()
     {
         // check conditions to count as parking
-        Transform playerTransform = ALRORIOSingleton<ReferenceManager>.I.player.transform;
+        Transform playerTransform = ReferenceManager.I.player.transform;
         
         // get angle of player and spot
         CurrentAngle = Vector3.Angle(transform.forward, playerTransform.forward);
@@ -133,7 +133,7 @@ public abstract class ParkingSpot : MonoBehaviour {
             if (CurrentAngle < AngleThreshold || (AllowUpsideDown && Mathf.Abs(CurrentAngle - 180) < AngleThreshold))
             {
                 // Check velocity
-                if (ALRORIOSingleton<ReferenceManager>.I.player.rigidbody.velocity.magnitude < 1)
+                if (ReferenceManager.I.player.rigidbody.velocity.magnitude < 1)
                 {
                     return true;
                 }
@@ -146,6 +146,6 @@ public abstract class ParkingSpot : MonoBehaviour {
     /// Default prompt is the level's pickup text.
     /// </summary>
     public virtual string getText() {
-        return ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData().pickup;
+        return P_Levels.I.GetCurrentLevelData().pickup;
     }
 }

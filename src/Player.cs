@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
 	
 	void Update ()
 	{
-		if(ALRORIOSingleton<GameManager>.I == null || !ALRORIOSingleton<GameManager>.I.PlayerEnabled)
+		if(GameManager.I == null || !GameManager.I.PlayerEnabled)
 		{
 			return;
 		}

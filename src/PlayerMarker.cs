@@ -5,9 +5,9 @@ public class PlayerMarker : MiniMapMarker {
 
 	// Update is called once per frame
 	public override void Update () {
-		if (ALRORIOSingleton<GameManager>.I != null && ALRORIOSingleton<GameManager>.I.inGame)
+		if (GameManager.I != null && GameManager.I.inGame)
 		{
-			Transform player_transform = ALRORIOSingleton<ReferenceManager>.I.player.transform;
+			Transform player_transform = ReferenceManager.I.player.transform;
 
 			// Simply follow player, as long as the marker is child of camera we are fine on rotation
 			transform.position = new Vector3(player_transform.position.x, transform.position.y, player_transform.position.z);

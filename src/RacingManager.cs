@@ -64,7 +64,7 @@ public class RacingManager : IGameListener
 		lastLap = null;
 		lapTime = 0;
 
-		currentLevel = ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData();
+		currentLevel = P_Levels.I.GetCurrentLevelData();
 
 		// disable player
 		GameManager.I.DisablePlayer();
@@ -221,7 +221,7 @@ public class RacingManager : IGameListener
 			int mins = Mathf.FloorToInt(laptime / 60);
 			int secs = Mathf.FloorToInt(laptime - mins * 60);
 
-			ALRORIOSingleton<PickupText>.I.ShowPickup(LapTimePrefix + " " + string.Format("{0:00}:{1:00}",mins,secs) + " " + LapTimeSuffix);
+			PickupText.I.ShowPickup(LapTimePrefix + " " + string.Format("{0:00}:{1:00}",mins,secs) + " " + LapTimeSuffix);
 			SoundManager.Instance.PlaySemaphoreGo();
 		}
 		else

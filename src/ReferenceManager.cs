@@ -9,7 +9,7 @@ public class ReferenceManager : ALRORIOSingleton<ReferenceManager> {
 	{
 		player = car;
 		carControl = car.GetComponent<CarControl>();
-		ALRORIOSingleton<CameraManager>.I.GetComponent<CamSmoothFollow>().target = car.transform;
+		CameraManager.I.GetComponent<CamSmoothFollow>().target = car.transform;
 		MiniMap.Instance.SetTarget();
 	}
 }

@@ -17,7 +17,7 @@ public class TakeoverDeliverySpot : ParkingSpot {
 		if (Source1 == null) {
 			// The inspector reference is resolved by name to the instance under the current
 			// LevelData and cached after the first success.
-			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TakeoverPickupSpot>();
+			Source1 = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TakeoverPickupSpot>();
 			if (Source1 == null) {
 				Debug.LogError("LevelData has no active TakeoverPickupSpot with name "+Source.name+"!");
 				return;
@@ -44,6 +44,6 @@ public class TakeoverDeliverySpot : ParkingSpot {
 
     public override string getText()
     {
-        return ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData().deliver;
+        return P_Levels.I.GetCurrentLevelData().deliver;
     }
 }

@@ -28,14 +28,14 @@ public class TakeoverPickupSpot : TargetSpot {
 		if (Target1 == null) {
 			// References are resolved by name under the current LevelData and cached, so later
 			// resets skip the lookup.
-			Target1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TakeoverDeliverySpot>();
+			Target1 = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TakeoverDeliverySpot>();
 			if (Target1 == null) {
 				Debug.LogError("LevelData has no active TakeoverDeliverySpot with name "+Target.name+"!");
 				return;
 			} else Debug.Log("found instance: " + Target1.ToString());
 		}
 		if (Car == null) {
-			Car = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Takeover.name)?.GetComponent<TakeoverCar>();
+			Car = GameManager.I.LevelData.transform.FindChild(Takeover.name)?.GetComponent<TakeoverCar>();
 			if (Car == null) {
 				Debug.LogError("LevelData has no active Car with name "+Takeover.name+", no car found in level for TakeoverDeliverySpot!");
 				return;
@@ -47,10 +47,10 @@ public class TakeoverPickupSpot : TargetSpot {
 			// whole player or its child items named after the delivery spot.
 			ParkingChecker.FadeItem(Car.gameObject, true, true, FadeOutOnPark);
 
-			if (ALRORIOSingleton<ReferenceManager>.I.player.GetComponent<PlayerPickedUpItem> () != null) {
-				ParkingChecker.FadeItem (ALRORIOSingleton<ReferenceManager>.I.player.gameObject, false, true, FadeOutOnPark);
+			if (ReferenceManager.I.player.GetComponent<PlayerPickedUpItem> () != null) {
+				ParkingChecker.FadeItem (ReferenceManager.I.player.gameObject, false, true, FadeOutOnPark);
 			} else {
-				PlayerPickedUpItem[] pp = ALRORIOSingleton<ReferenceManager>.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
+				PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 				foreach (PlayerPickedUpItem ppui in pp) {
 					if (ppui.PickupName.Equals(Target1.name)) {
 						ParkingChecker.FadeItem (ppui.gameObject, false, true, FadeOutOnPark);
@@ -67,15 +67,15 @@ public class TakeoverPickupSpot : TargetSpot {
 		GameManager.StopObject(Car.rigidbody, true);
 		Car.GetComponent<CarStarter>().GameStopped();
 		
-		ALRORIOSingleton<VehicleSelection>.I.SelectVehicle();
+		VehicleSelection.I.SelectVehicle();
 		// Read after SelectVehicle so it refers to the newly selected car.
-		Player newCar = ALRORIOSingleton<ReferenceManager>.I.player;
+		Player newCar = ReferenceManager.I.player;
 
 		newCar.GetComponent<CarVisuals>().enabled = true;
 		newCar.GetComponent<Player>().ResetHealth();
 		GameManager.StopObject(newCar.rigidbody, true);
 		newCar.GetComponent<CarStarter>().GameStart();
-		ALRORIOSingleton<GameManager>.I.EnablePlayer();
+		GameManager.I.EnablePlayer();
 	}
 
 	public override bool CheckSpot()
@@ -95,11 +95,11 @@ public class TakeoverPickupSpot : TargetSpot {
 			
 			ParkingChecker.FadeItem (Car.gameObject, false, false, FadeOutOnPark);
 			
-			if (ALRORIOSingleton<ReferenceManager>.I.player.GetComponent<PlayerPickedUpItem> () != null) {
+			if (ReferenceManager.I.player.GetComponent<PlayerPickedUpItem> () != null) {
 				// Reverses the reset: the carried item fades out while the takeover car fades in.
-				ParkingChecker.FadeItem (ALRORIOSingleton<ReferenceManager>.I.player.gameObject, true, false, FadeOutOnPark);
+				ParkingChecker.FadeItem (ReferenceManager.I.player.gameObject, true, false, FadeOutOnPark);
 			} else {
-				PlayerPickedUpItem[] pp = ALRORIOSingleton<ReferenceManager>.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
+				PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 				foreach (PlayerPickedUpItem ppui in pp) {
 					if (ppui.PickupName.Equals(Target1.name)) {
 						ParkingChecker.FadeItem (ppui.gameObject, true, false, FadeOutOnPark);
@@ -114,7 +114,7 @@ public class TakeoverPickupSpot : TargetSpot {
 	private void DoTakeover() {
 		// The old car is stopped and Car started before SetActiveCar, so the player reference
 		// switches only to a running car.
-		Player oldCar = ALRORIOSingleton<ReferenceManager>.I.player;
+		Player oldCar = ReferenceManager.I.player;
 		oldCar.GetComponent<CarVisuals>().enabled = false;
 		oldCar.GetComponent<CarControl>().handbrakeInput = 1;
 		GameManager.StopObject(oldCar.rigidbody, true);
@@ -123,6 +123,6 @@ public class TakeoverPickupSpot : TargetSpot {
 		Car.GetComponent<CarVisuals>().enabled = true;
 		Car.GetComponent<CarStarter>().GameStart();
 
-		ALRORIOSingleton<ReferenceManager>.I.SetActiveCar(Car.GetComponent<Player>());
+		ReferenceManager.I.SetActiveCar(Car.GetComponent<Player>());
 	}
 }

@@ -23,7 +23,7 @@ public class TargetDeliverSpot : ParkingSpot {
 			return;
 		}
 		if (Source1 == null) {
-			Source1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TargetPickupSpot>();
+			Source1 = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TargetPickupSpot>();
 			if (Source1 == null) {
 				Debug.LogError("LevelData has no active TargetPickupSpot with name "+Source.name+"!");
 				return;
@@ -33,7 +33,7 @@ public class TargetDeliverSpot : ParkingSpot {
 		if (DeliverItem1 == null && DeliverItem != null) {
 			// Optional: resolved by name under LevelData like Source, and skipped when DeliverItem
 			// is unset.
-			DeliverItem1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(DeliverItem.name)?.gameObject;
+			DeliverItem1 = GameManager.I.LevelData.transform.FindChild(DeliverItem.name)?.gameObject;
 			if (DeliverItem1 == null) {
 				Debug.LogError("LevelData has no active DeliverItem with name "+DeliverItem.name+"!");
 				return;
@@ -61,7 +61,7 @@ public class TargetDeliverSpot : ParkingSpot {
 			ParkingChecker.FadeItem(DeliverItem1, false, false, FadeOutOnPark);
 
 			// On delivery, the carried item named after the pickup's PickupItem fades out.
-			PlayerPickedUpItem[] pp = ALRORIOSingleton<ReferenceManager>.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
+			PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 			foreach (PlayerPickedUpItem ppui in pp) {
 				if (ppui.PickupName.Equals(Source1.PickupItem.name)) {
 					ParkingChecker.FadeItem(ppui.gameObject, true, false, FadeOutOnPark);
@@ -79,6 +79,6 @@ public class TargetDeliverSpot : ParkingSpot {
     public override string getText()
     {
         // Uses the level's deliver text instead of the pickup text.
-        return ALRORIOSingleton<P_Levels>.I.GetCurrentLevelData().deliver;
+        return P_Levels.I.GetCurrentLevelData().deliver;
     }
 }

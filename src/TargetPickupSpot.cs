@@ -32,7 +32,7 @@ public class TargetPickupSpot : TargetSpot
 		
 		if(Target1 == null)
 		{
-			Target1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TargetDeliverSpot>();
+			Target1 = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TargetDeliverSpot>();
 			if(Target1 == null)
 			{
 				Debug.LogError("LevelData has no active TargetDeliverSpot with name " + Target.name + "!");
@@ -46,7 +46,7 @@ public class TargetPickupSpot : TargetSpot
 
 		if(PickupItem1 == null && PickupItem != null)
 		{
-			PickupItem1 = ALRORIOSingleton<GameManager>.I.LevelData.transform.FindChild(PickupItem.name)?.gameObject;
+			PickupItem1 = GameManager.I.LevelData.transform.FindChild(PickupItem.name)?.gameObject;
 			if(PickupItem1 == null)
 			{
 				Debug.LogError("LevelData has no active PickupItem with name " + PickupItem.name + "!");

@@ -24,11 +24,11 @@ public class WaypointMarker : MiniMapMarker {
 
 	// Update is called once per frame
 	public override void Update () {
-		if (ALRORIOSingleton<GameManager>.I == null || !ALRORIOSingleton<GameManager>.I.inGame || spot == null) {
+		if (GameManager.I == null || !GameManager.I.inGame || spot == null) {
 			return;
 		}
 
-		Vector3 dist = ALRORIOSingleton<ReferenceManager>.I.player.transform.position - spot.transform.position;
+		Vector3 dist = ReferenceManager.I.player.transform.position - spot.transform.position;
 		float d = dist.magnitude;
 		Vector3 pos = transform.position;
 		float h = pos.y;
@@ -37,7 +37,7 @@ public class WaypointMarker : MiniMapMarker {
 		// At d 120 and DrawDistance 60, t is 0.5. Within range it is hidden.
 		if (d > MiniMap.Instance.ShowDistance) {
 			renderer.enabled = true;
-			pos = Vector3.Lerp(ALRORIOSingleton<ReferenceManager>.I.player.transform.position, spot.transform.position, MiniMap.Instance.DrawDistance/d);
+			pos = Vector3.Lerp(ReferenceManager.I.player.transform.position, spot.transform.position, MiniMap.Instance.DrawDistance/d);
 			// Keeps the marker's own height rather than the lerped one.
 			pos.y = h;
 			transform.position = pos;

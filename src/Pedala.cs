@@ -4,7 +4,7 @@ public abstract class Pedala : MenuTexture
 {	
 
 					bool BeingHeld;
-					Rect Positiont;
+					Rect touchRect;
 					
 					[Header("Not saved")]
 					public bool AlphaWhenNotPressed=true;
@@ -17,7 +17,7 @@ public abstract class Pedala : MenuTexture
 								
 								// Touch tests use this transformed rect, while drawing uses the
 								// untransformed Position.
-								Positiont = Menu.TransformRect(Position, Alignment);
+								touchRect = Menu.TransformRect(Position, Alignment);
 				}
 				
 				public bool IsPressed()
@@ -28,15 +28,15 @@ public abstract class Pedala : MenuTexture
 				public void Update()
 				{
 								bool isTouchingMyButton = false;
-					foreach (Touch thefuckingtouch in Input.touches)
+					foreach (Touch touch in Input.touches)
 					{
 									// Ended and Canceled touches are skipped, so lifting a finger
 									// releases the pedal on that frame.
-									if (thefuckingtouch.phase == TouchPhase.Began || thefuckingtouch.phase == TouchPhase.Stationary || thefuckingtouch.phase == TouchPhase.Moved)
+									if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
 									{
 													// Touch y counts from the bottom of the screen and
 													// GUI y from the top, so it is flipped.
-													if (Positiont.Contains(new Vector2(thefuckingtouch.position.x, Screen.height - thefuckingtouch.position.y)))
+													if (touchRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 													{
 																	isTouchingMyButton = true;
 																	break;

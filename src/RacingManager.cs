@@ -200,10 +200,10 @@ public class RacingManager : IGameListener
 
 			over = true;
 			var velocity = ReferenceManager.I.player.rigidbody.velocity;
-			var angularVeolcity = ReferenceManager.I.player.rigidbody.angularVelocity;
+			var angularVelocity = ReferenceManager.I.player.rigidbody.angularVelocity;
 			GameManager.I.OnWin();
 			ReferenceManager.I.player.rigidbody.velocity = velocity;
-			ReferenceManager.I.player.rigidbody.angularVelocity = angularVeolcity;
+			ReferenceManager.I.player.rigidbody.angularVelocity = angularVelocity;
 			
 			// prevent player going back before beeing destroyed
 			ReferenceManager.I.carControl.gearInput = 0;

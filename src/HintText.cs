@@ -15,11 +15,11 @@ public class HintText : ALRORIOSingleton<HintText> {
 		{
 			GetComponent<MenuText>().Text = P_Levels.I.GetCurrentLevelData().hint;
 			Debug.Log(P_Levels.I.GetCurrentLevelData());
-			StartCoroutine(pickup());
+			StartCoroutine(hint());
 		}
 	}
 	
-	IEnumerator pickup()
+	IEnumerator hint()
 	{
 		gameObject.GetComponent<MenuText>().enabled = true;
 		// The hint stays visible for 300 seconds (five minutes) before hiding again.

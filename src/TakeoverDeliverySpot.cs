@@ -4,7 +4,7 @@ public class TakeoverDeliverySpot : ParkingSpot {
     [Header("TakeoverDeliverySpot")]
     public bool ShowOnPickup = true;
     public TakeoverPickupSpot Source;
-	private TakeoverPickupSpot Source1;
+	private TakeoverPickupSpot levelSource;
 
 	public override void Reset()
 	{
@@ -14,14 +14,14 @@ public class TakeoverDeliverySpot : ParkingSpot {
 			Debug.LogError("TakeoverDeliverySpot " + name + " is missing the Source rDeliverySpot reference!");
 			return;
 		}
-		if (Source1 == null) {
+		if (levelSource == null) {
 			// The inspector reference is resolved by name to the instance under the current
 			// LevelData and cached after the first success.
-			Source1 = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TakeoverPickupSpot>();
-			if (Source1 == null) {
+			levelSource = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TakeoverPickupSpot>();
+			if (levelSource == null) {
 				Debug.LogError("LevelData has no active TakeoverPickupSpot with name "+Source.name+"!");
 				return;
-			} else Debug.Log("found instance: " + Source1.ToString());
+			} else Debug.Log("found instance: " + levelSource.ToString());
 		}
 
 		if (ShowOnPickup) {
@@ -33,7 +33,7 @@ public class TakeoverDeliverySpot : ParkingSpot {
 	public override bool CheckSpot()
 	{
 		// Can only park after the matching pickup spot has.
-		return Source1 != null && Source1.Parked && base.CheckSpot ();
+		return levelSource != null && levelSource.Parked && base.CheckSpot ();
 	}
 
 	public void ShowSpot() {

@@ -9,7 +9,7 @@ public class TakeoverPickupSpot : TargetSpot {
 	
 	[Header("TakeoverPickupSpot")]
 	public TakeoverDeliverySpot Target;
-	private TakeoverDeliverySpot Target1;
+	private TakeoverDeliverySpot levelTarget;
 	public TakeoverCar Takeover;
 	private TakeoverCar Car;
 
@@ -25,14 +25,14 @@ public class TakeoverPickupSpot : TargetSpot {
 			return;
 		}
 
-		if (Target1 == null) {
+		if (levelTarget == null) {
 			// References are resolved by name under the current LevelData and cached, so later
 			// resets skip the lookup.
-			Target1 = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TakeoverDeliverySpot>();
-			if (Target1 == null) {
+			levelTarget = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TakeoverDeliverySpot>();
+			if (levelTarget == null) {
 				Debug.LogError("LevelData has no active TakeoverDeliverySpot with name "+Target.name+"!");
 				return;
-			} else Debug.Log("found instance: " + Target1.ToString());
+			} else Debug.Log("found instance: " + levelTarget.ToString());
 		}
 		if (Car == null) {
 			Car = GameManager.I.LevelData.transform.FindChild(Takeover.name)?.GetComponent<TakeoverCar>();
@@ -52,7 +52,7 @@ public class TakeoverPickupSpot : TargetSpot {
 			} else {
 				PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 				foreach (PlayerPickedUpItem ppui in pp) {
-					if (ppui.PickupName.Equals(Target1.name)) {
+					if (ppui.PickupName.Equals(levelTarget.name)) {
 						ParkingChecker.FadeItem (ppui.gameObject, false, true, FadeOutOnPark);
 					}
 				}
@@ -89,7 +89,7 @@ public class TakeoverPickupSpot : TargetSpot {
 	{
 		base.FadeOutParkingSpot();
 
-		Target1.ShowSpot();
+		levelTarget.ShowSpot();
 
 		if (TakeoverFadeIn) {
 			
@@ -101,7 +101,7 @@ public class TakeoverPickupSpot : TargetSpot {
 			} else {
 				PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 				foreach (PlayerPickedUpItem ppui in pp) {
-					if (ppui.PickupName.Equals(Target1.name)) {
+					if (ppui.PickupName.Equals(levelTarget.name)) {
 						ParkingChecker.FadeItem (ppui.gameObject, true, false, FadeOutOnPark);
 					}
 				}

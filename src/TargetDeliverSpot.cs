@@ -8,11 +8,11 @@ public class TargetDeliverSpot : ParkingSpot {
 	[Header("TargetDeliverSpot")]
 	public bool ShowOnPickup = true;
 	public TargetPickupSpot Source;
-	private TargetPickupSpot Source1;
+	private TargetPickupSpot levelSource;
 
 	[Header("DeliverItem")]
 	public GameObject DeliverItem;
-	private GameObject DeliverItem1;
+	private GameObject levelDeliverItem;
 
 	public override void Reset()
 	{
@@ -22,48 +22,48 @@ public class TargetDeliverSpot : ParkingSpot {
 			Debug.LogError("TargetDeliverSpot " + name + " is missing the Source PickupSpot reference!");
 			return;
 		}
-		if (Source1 == null) {
-			Source1 = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TargetPickupSpot>();
-			if (Source1 == null) {
+		if (levelSource == null) {
+			levelSource = GameManager.I.LevelData.transform.FindChild(Source.name)?.GetComponent<TargetPickupSpot>();
+			if (levelSource == null) {
 				Debug.LogError("LevelData has no active TargetPickupSpot with name "+Source.name+"!");
 				return;
-			} else Debug.Log("found instance: " + Source1.ToString());
+			} else Debug.Log("found instance: " + levelSource.ToString());
 		}
 
-		if (DeliverItem1 == null && DeliverItem != null) {
+		if (levelDeliverItem == null && DeliverItem != null) {
 			// Optional: resolved by name under LevelData like Source, and skipped when DeliverItem
 			// is unset.
-			DeliverItem1 = GameManager.I.LevelData.transform.FindChild(DeliverItem.name)?.gameObject;
-			if (DeliverItem1 == null) {
+			levelDeliverItem = GameManager.I.LevelData.transform.FindChild(DeliverItem.name)?.gameObject;
+			if (levelDeliverItem == null) {
 				Debug.LogError("LevelData has no active DeliverItem with name "+DeliverItem.name+"!");
 				return;
-			} else Debug.Log("found instance: " + DeliverItem1.ToString());
+			} else Debug.Log("found instance: " + levelDeliverItem.ToString());
 		}
 
 		if (ShowOnPickup) {
 			ParkingChecker.FadeItem(gameObject, true, true, FadeOutOnPark);
 		}
-		if (DeliverItem1 != null) {
+		if (levelDeliverItem != null) {
 			// The delivered item starts hidden and appears when this spot parks.
-			ParkingChecker.FadeItem(DeliverItem1, true, true, FadeOutOnPark);
+			ParkingChecker.FadeItem(levelDeliverItem, true, true, FadeOutOnPark);
 		}
 	}
 	
 	public override bool CheckSpot() {
-		return Source1 != null && Source1.Parked && base.CheckSpot ();
+		return levelSource != null && levelSource.Parked && base.CheckSpot ();
 	}
 	
 	public override void FadeOutParkingSpot() 
 	{
 		base.FadeOutParkingSpot();
 
-		if (DeliverItem1 != null) {
-			ParkingChecker.FadeItem(DeliverItem1, false, false, FadeOutOnPark);
+		if (levelDeliverItem != null) {
+			ParkingChecker.FadeItem(levelDeliverItem, false, false, FadeOutOnPark);
 
 			// On delivery, the carried item named after the pickup's PickupItem fades out.
 			PlayerPickedUpItem[] pp = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 			foreach (PlayerPickedUpItem ppui in pp) {
-				if (ppui.PickupName.Equals(Source1.PickupItem.name)) {
+				if (ppui.PickupName.Equals(levelSource.PickupItem.name)) {
 					ParkingChecker.FadeItem(ppui.gameObject, true, false, FadeOutOnPark);
 				}
 			}

@@ -17,8 +17,8 @@ public class TargetPickupSpot : TargetSpot
 	/// Copies under LevelData matched by name to the assigned references; looked up once and kept
 	/// across resets.
 	/// </summary>
-	private TargetDeliverSpot Target1;
-	private GameObject PickupItem1;
+	private TargetDeliverSpot levelTarget;
+	private GameObject levelPickupItem;
 	
 	public override void Reset()
 	{
@@ -30,45 +30,45 @@ public class TargetPickupSpot : TargetSpot
 			return;
 		}
 		
-		if(Target1 == null)
+		if(levelTarget == null)
 		{
-			Target1 = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TargetDeliverSpot>();
-			if(Target1 == null)
+			levelTarget = GameManager.I.LevelData.transform.FindChild(Target.name)?.GetComponent<TargetDeliverSpot>();
+			if(levelTarget == null)
 			{
 				Debug.LogError("LevelData has no active TargetDeliverSpot with name " + Target.name + "!");
 				return;
 			}
 			else
 			{
-				Debug.Log("found instance: " + Target1);
+				Debug.Log("found instance: " + levelTarget);
 			}
 		}
 
-		if(PickupItem1 == null && PickupItem != null)
+		if(levelPickupItem == null && PickupItem != null)
 		{
-			PickupItem1 = GameManager.I.LevelData.transform.FindChild(PickupItem.name)?.gameObject;
-			if(PickupItem1 == null)
+			levelPickupItem = GameManager.I.LevelData.transform.FindChild(PickupItem.name)?.gameObject;
+			if(levelPickupItem == null)
 			{
 				Debug.LogError("LevelData has no active PickupItem with name " + PickupItem.name + "!");
 				return;
 			}
 			else
 			{
-				Debug.Log("found instance: " + PickupItem1);
+				Debug.Log("found instance: " + levelPickupItem);
 			}
 		}
 		
 		
 		
-		if(PickupItem1 != null)
+		if(levelPickupItem != null)
 		{
 			// The level item and the player's carried item of the same name always get opposite
 			// fade flags; FadeOutParkingSpot swaps both.
-			ParkingChecker.FadeItem(PickupItem1, false, true, FadeOutOnPark);
+			ParkingChecker.FadeItem(levelPickupItem, false, true, FadeOutOnPark);
 			PlayerPickedUpItem[] items = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 			foreach(PlayerPickedUpItem item in items)
 			{
-				if(item.PickupName.Equals(PickupItem1.name))
+				if(item.PickupName.Equals(levelPickupItem.name))
 				{
 					ParkingChecker.FadeItem(item.gameObject, true, true, FadeOutOnPark);
 				}
@@ -87,15 +87,15 @@ public class TargetPickupSpot : TargetSpot
 	public override void FadeOutParkingSpot()
 	{
 		base.FadeOutParkingSpot();
-		Target1.ShowSpot();
+		levelTarget.ShowSpot();
 		
-		if(PickupItem1 != null)
+		if(levelPickupItem != null)
 		{
-			ParkingChecker.FadeItem(PickupItem1, true, false, FadeOutOnPark);
+			ParkingChecker.FadeItem(levelPickupItem, true, false, FadeOutOnPark);
 			PlayerPickedUpItem[] items = ReferenceManager.I.player.GetComponentsInChildren<PlayerPickedUpItem>();
 			foreach(PlayerPickedUpItem item in items)
 			{
-				if(item.PickupName.Equals(PickupItem1.name))
+				if(item.PickupName.Equals(levelPickupItem.name))
 				{
 					ParkingChecker.FadeItem(item.gameObject, false, false, FadeOutOnPark);
 				}
